@@ -82,7 +82,7 @@ public class Basilisk : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            hpUi.parent.gameObject.SetActive(true);
+            hpUi.parent.gameObject.SetActive(false);
             playerInArea = false;
         }
     }

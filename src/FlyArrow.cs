@@ -18,4 +18,14 @@ public class FlyArrow : MonoBehaviour
         prePos = transform.position;
     }
 
+    void OnCollisionEnter(Collision collision)
+    {
+        Instantiate(deadArrow, transform.position, transform.rotation);
+        Destroy(gameObject);
+        Basilisk basilisk = collision.gameObject.GetComponent<Basilisk>();
+        if (basilisk != null)
+        {
+            basilisk.IsShot();
+        }
+    }
 }

@@ -5,17 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityStandardAssets.Characters.FirstPerson;
 
-/// <summary>
-/// The five elements; their order is used as the index for fires, answers and Han.
-/// </summary>
-public enum WxType
-{
-    Jin,
-    Mu,
-    Shui,
-    Huo,
-    Tu
-}
 public class Game : MonoBehaviour
 {
     public GameObject pauseWin;

@@ -1,0 +1,33 @@
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the example's commands and returns what they printed.</summary>
+public static class Play
+{
+    public static string Run(params string[] commands)
+    {
+        StringWriter w = new StringWriter();
+        Engine.Out = w;
+        foreach (string c in commands) Host.Run(c);
+        return w.ToString();
+    }
+
+    /// <summary>A new game in the level, with the game's static state as a fresh program has it.</summary>
+    public static void Level()
+    {
+        Well.well = 0;
+        MapWin.judge = false;
+        Engine.Out = TextWriter.Null;
+        Host.Start();
+        Run("click BtnStrat", "wait 0.1");
+    }
+
+    public static GameObject Find(string name) => Engine.objects.LastOrDefault(o => o.name == name);
+
+    public static T Get<T>(string name) => Find(name).GetComponent<T>();
+}
