@@ -40,6 +40,7 @@ namespace Example
             if (a.Length == 0) return;
             GameObject g = a.Length > 1 && a[0] != "key" && a[0] != "hold" && a[0] != "mouse" && a[0] != "move" && a[0] != "wait" ? Find(a[1]) : null;
             Transform player = Engine.objects.FirstOrDefault(o => o.tag == "Player")?.transform;
+            if (player == null && (a[0] == "goto" || a[0] == "move")) { Engine.Print("no Player in the scene"); return; }
             switch (a[0])
             {
                 case "key":
@@ -69,7 +70,8 @@ namespace Example
                     break;
                 case "hit":
                     GameObject thing = Engine.objects.LastOrDefault(o => o.name == a[2] + "(Clone)");
-                    if (g == null || thing == null) { Engine.Print("no " + a[2] + " thrown"); return; }
+                    if (g == null) return;
+                    if (thing == null) { Engine.Print("no " + a[2] + " thrown"); return; }
                     Engine.Frame(() =>
                     {
                         g.SendMessage("OnCollisionEnter", new Collision { collider = thing.GetComponent<Collider>() });

@@ -17,7 +17,7 @@ namespace UnityEngine
         public static TextWriter Out = Console.Out;
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static int frame;
+        static int frame;
         public static bool quit;
         static string nextScene;
         static readonly List<Routine> routines = new List<Routine>();
@@ -184,7 +184,7 @@ namespace UnityEngine
         public static void Quit() => Engine.quit = true;
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {
@@ -199,8 +199,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random r = new System.Random();
-        public static void InitState(int seed) => r = new System.Random(seed);
+        static readonly System.Random r = new System.Random();
         public static int Range(int min, int max) => r.Next(min, max);
     }
 

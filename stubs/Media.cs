@@ -1,7 +1,5 @@
 // Plain stand-in for the Unity engine's media and UI parts (sound, art, cameras, animation, Text,
 // Image). Nothing is drawn or played: each change a player would see or hear prints one line.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class AudioClip : Object { }
@@ -37,14 +35,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetTrigger(string name) => Engine.Print($"anim {gameObject.name}: {name}");
-        public void SetBool(string name, bool value)
-        {
-            bools[name] = value;
-            Engine.Print($"anim {gameObject.name}: {name} {value}");
-        }
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        public void SetBool(string name, bool value) => Engine.Print($"anim {gameObject.name}: {name} {value}");
     }
 
     public class Animation : Behaviour

@@ -212,7 +212,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     /// <summary>Moves by its velocity every frame; there is no other simulation.</summary>

@@ -20,9 +20,10 @@ public class NpcTests
             string box = lines[i].Attributes["Person"].Value == "Player" ? "TxtPlayer" : "TxtNpc";
             Assert.Equal(lines[i].Attributes["Text"].Value, Play.Get<UnityEngine.UI.Text>(box).text);
         }
-        Assert.Contains("hide DialogueWin", Play.Run("mouse 0 down", "mouse 0 up"));
+        string last = Play.Run("mouse 0 down", "mouse 0 up");
+        Assert.Contains("hide DialogueWin", last);
+        Assert.Contains("anim NPC: Judge False", last);
         Assert.True(Play.Get<FirstPersonController>("Player").enabled);
-        Assert.False(Play.Get<Animator>("NPC").GetBool("Judge"));
         Assert.True(MapWin.judge);
     }
 
