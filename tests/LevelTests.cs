@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 public class LevelTests
 {
-    static string Message => Play.Get<Text>("Messagetext").text;
-
     [Fact]
     public void OneShichenGateLetsThePlayerThrough()
     {
@@ -20,11 +17,11 @@ public class LevelTests
             if (Play.Find(gate) == null)
             {
                 through++;
-                Assert.Equal("欢迎来到龙城堡！", Message);
+                Assert.Equal("欢迎来到龙城堡！", Play.Message);
             }
             else
             {
-                Assert.Equal("时辰错误，请重新进去其它门", Message);
+                Assert.Equal("时辰错误，请重新进去其它门", Play.Message);
                 Assert.Equal(Play.Find("ReturnPos").transform.position, Play.Find("Player").transform.position);
             }
         }
@@ -44,13 +41,13 @@ public class LevelTests
     {
         Play.Level();
         Play.Run("enter WoodHouse");
-        Assert.Equal("请收集足够的水灵气", Message);
+        Assert.Equal("请收集足够的水灵气", Play.Message);
         Assert.DoesNotContain("close door", Play.Run("exit WoodHouse"));
         Play.Run("enter Well1", "enter Well1");
-        Assert.Equal("水灵气加1，当前值为1", Message);
+        Assert.Equal("水灵气加1，当前值为1", Play.Message);
         Assert.Null(Play.Find("Well1"));
         Play.Run("enter Well2", "enter Well3", "enter Well4", "enter Well5");
-        Assert.Equal("你已收集五个水灵气，木屋门已经解锁", Message);
+        Assert.Equal("你已收集五个水灵气，木屋门已经解锁", Play.Message);
         Assert.Contains("anim WoodHouse: open door", Play.Run("enter WoodHouse"));
         Assert.Contains("anim WoodHouse: close door", Play.Run("exit WoodHouse"));
     }
@@ -62,7 +59,7 @@ public class LevelTests
         Assert.Contains("anim VillageDoor: opendoor", Play.Run("enter VillageDoor"));
         Assert.Contains("anim VillageDoor: shutdoor", Play.Run("exit VillageDoor"));
         Play.Run("enter VillageNotice");
-        Assert.Equal("前面发现一个村庄！", Message);
+        Assert.Equal("前面发现一个村庄！", Play.Message);
         Assert.Null(Play.Find("VillageNotice"));
     }
 

@@ -10,7 +10,7 @@ public class MenuTests
     {
         Host.Start();
         Assert.Equal("scene Scenes/Help\nscene Scenes/MainMenu\nscene Scenes/WXM\n",
-            Play.Run("click BtnHelp", "click Btnreturn", "click BtnStrat").Replace("\r", "").Split("texture")[0]);
+            Play.Run("click BtnHelp", "click Btnreturn", "click BtnStrat").Split("texture")[0]);
         Host.Start();
         Assert.Contains("log Quit game", Play.Run("click BtnQuit"));
         Assert.True(Engine.quit);

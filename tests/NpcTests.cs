@@ -45,12 +45,12 @@ public class NpcTests
         Assert.DoesNotContain("MapWindow", Play.Run("key M"));
         Play.Run("goto NPC", "wait 0.1", "mouse 0 down", "mouse 0 up", "mouse 0 down", "mouse 0 up", "mouse 0 down", "mouse 0 up",
             "mouse 0 down", "mouse 0 up", "mouse 0 down", "mouse 0 up", "mouse 0 down", "mouse 0 up");
-        Assert.Contains("show MapWindow\nshow MapCamera", Play.Run("key M").Replace("\r", ""));
+        Assert.Contains("show MapWindow\nshow MapCamera", Play.Run("key M"));
         Camera cam = Play.Get<Camera>("MapCamera");
         Play.Run("hold Equals 30");
         Assert.Equal(30, cam.orthographicSize);
         Play.Run("hold Minus 30");
         Assert.Equal(240, cam.orthographicSize);
-        Assert.Contains("hide MapWindow\nhide MapCamera", Play.Run("key M").Replace("\r", ""));
+        Assert.Contains("hide MapWindow\nhide MapCamera", Play.Run("key M"));
     }
 }

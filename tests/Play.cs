@@ -14,7 +14,7 @@ public static class Play
         StringWriter w = new StringWriter();
         Engine.Out = w;
         foreach (string c in commands) Host.Run(c);
-        return w.ToString();
+        return w.ToString().Replace("\r", "");
     }
 
     /// <summary>A new game in the level, with the game's static state as a fresh program has it.</summary>
@@ -26,6 +26,9 @@ public static class Play
         Host.Start();
         Run("click BtnStrat", "wait 0.1");
     }
+
+    /// <summary>The text of the message on screen (Game.ShowMessage).</summary>
+    public static string Message => Get<UnityEngine.UI.Text>("Messagetext").text;
 
     public static GameObject Find(string name) => Engine.objects.LastOrDefault(o => o.name == name);
 

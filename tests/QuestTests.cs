@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class QuestTests
 {
-    static string Message => Play.Get<Text>("Messagetext").text;
-
     static string[] Cells(string digits) =>
         digits.SelectMany((d, i) => new[] { "enter Cell" + (i + 1), "key Alpha" + d, "exit Cell" + (i + 1) }).ToArray();
 
@@ -18,7 +15,7 @@ public class QuestTests
         Assert.Contains("show JinIcon", Play.Run("enter JinToken"));
         Assert.True(Game.lpState[(int)WxType.Jin]);
         Assert.Null(Play.Find("JinToken"));
-        Assert.Equal("你得到了一个金令牌", Message);
+        Assert.Equal("你得到了一个金令牌", Play.Message);
     }
 
     [Fact]
@@ -26,7 +23,7 @@ public class QuestTests
     {
         Play.Level();
         Play.Run("enter JinPole");
-        Assert.Equal("需要得到金令牌，才能激活...", Message);
+        Assert.Equal("需要得到金令牌，才能激活...", Play.Message);
         Assert.Contains("show JinPoleEffect", Play.Run("enter JinToken", "enter JinPole"));
         Play.Run("enter JinPole");
         Assert.Equal(1, Csz.activePoleCount);
@@ -37,7 +34,7 @@ public class QuestTests
     {
         Play.Level();
         Play.Run("enter TowerDoor");
-        Assert.Equal("需要激活所有五行龙柱，才能进入传送塔...", Message);
+        Assert.Equal("需要激活所有五行龙柱，才能进入传送塔...", Play.Message);
         Array.Fill(Game.lpState, true);
         Play.Run("enter JinPole", "enter MuPole", "enter ShuiPole", "enter HuoPole", "enter TuPole");
         Assert.Contains("show TowerEffect", Play.Run("enter TowerDoor", "wait 1.6"));
@@ -52,7 +49,7 @@ public class QuestTests
     {
         Play.Level();
         Play.Run("enter Tower");
-        Assert.Equal("开始传送，恭喜过关...", Message);
+        Assert.Equal("开始传送，恭喜过关...", Play.Message);
         Assert.DoesNotContain("scene", Play.Run("wait 2.9"));
         Assert.Contains("scene Scenes/MainMenu", Play.Run("wait 0.2"));
     }
@@ -63,10 +60,10 @@ public class QuestTests
         Play.Level();
         Assert.Contains("show JggWin", Play.Run("enter MagicSquare"));
         string played = Play.Run(Cells("27695143"));
-        Assert.Contains("texture Cell1: 2\nsprite Img1: 2", played.Replace("\r", ""));
+        Assert.Contains("texture Cell1: 2\nsprite Img1: 2", played);
         Assert.Contains("text R1: 15", played);
         Play.Run("enter Cell9", "key Alpha8");
-        Assert.Equal("恭喜过关...", Message);
+        Assert.Equal("恭喜过关...", Play.Message);
         Assert.DoesNotContain("texture", Play.Run("key Alpha1"));
         Assert.Contains("show TuToken", Play.Run("wait 3"));
         Assert.Null(Play.Find("JggWin"));
@@ -80,7 +77,7 @@ public class QuestTests
         Assert.Contains("texture Cell1: 0", Play.Run(Cells("55")));
         Play.Run(Cells("123456789"));
         Assert.False(Play.Get<Jgg>("MagicSquare").isFinished);
-        Assert.NotEqual("恭喜过关...", Message);
+        Assert.NotEqual("恭喜过关...", Play.Message);
     }
 
     [Fact]
