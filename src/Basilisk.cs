@@ -89,8 +89,8 @@ public class Basilisk : MonoBehaviour
 
     public void IsShot()
     {
-        // Shots only count while the player is inside the area.
-        if (!playerInArea ) { return; }
+        // Shots only count while the player is inside the area and the boss is alive.
+        if (!playerInArea || healthPoint <= 0) { return; }
         healthPoint --;
         if (healthPoint == 0) 
         {

@@ -20,8 +20,10 @@ public class FrieTrigger2 : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any collider leaving clears the range flag, not only the player.
-        area = false;
+        if (other.tag == "Player")
+        {
+            area = false;
+        }
     }
 
     private void Update()

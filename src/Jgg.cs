@@ -116,8 +116,8 @@ public class Jgg : MonoBehaviour
     }
 
     /// <summary>
-    /// Entering a cell makes it current and tints it red. Leaving clears the selection and restores
-    /// white.
+    /// Entering a cell makes it current and tints it red. Leaving restores white and clears the
+    /// selection if it is still that cell.
     /// </summary>
     public void SetCurBlock(int index, bool enter)
     {
@@ -128,7 +128,8 @@ public class Jgg : MonoBehaviour
         }
         else
         {
-            curBlockIndex = -1;
+            if (curBlockIndex == index)
+                curBlockIndex = -1;
             uiImages[index].color = new Color32(0xFF, 0xFF, 0xFF, 0x80);
         }
     }

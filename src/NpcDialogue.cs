@@ -78,12 +78,12 @@ public class NpcDialogue : MonoBehaviour
         curidx = 0;
         instance.txtNpc.text = "";
         instance.txtPlayer.text = "";
-        // Shows the first line at once; each later left click advances by one.
-        RefreshDialogue();
         isActive = true;
         // The cursor is freed while the window is open, and SkipDialogue locks it again.
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
+        // Shows the first line at once; each later left click advances by one.
+        RefreshDialogue();
     }
 
 

@@ -38,7 +38,8 @@ public class BossTests
         Assert.Null(Play.Find("Arrow(Clone)"));
         Assert.Contains("scale HpBar: (1.00, 1.00, 1.00)", Play.Run("wait 2", Shoot[0], Shoot[1], Shoot[2], Shoot[3], "hit Basilisk Arrow"));
         Assert.Contains("anim Basilisk: timeline from 7s", Play.Run("wait 2", Shoot[0], Shoot[1], Shoot[2], Shoot[3], "hit Basilisk Arrow"));
-        Assert.Contains("show HuoToken", Play.Run("wait 5"));
+        Assert.DoesNotContain("HpBar", Play.Run("wait 2", Shoot[0], Shoot[1], Shoot[2], Shoot[3], "hit Basilisk Arrow"));
+        Assert.Contains("show HuoToken", Play.Run("wait 3"));
         Assert.Null(Play.Find("Basilisk"));
         Assert.Null(Play.Find("HpPanel"));
     }

@@ -74,6 +74,7 @@ public class QuestTests
     {
         Play.Level();
         Play.Run("enter MagicSquare");
+        Assert.Contains("texture Cell2: 7", Play.Run("enter Cell1", "enter Cell2", "exit Cell1", "key Alpha7", "exit Cell2"));
         Assert.Contains("texture Cell1: 0", Play.Run(Cells("55")));
         Play.Run(Cells("123456789"));
         Assert.False(Play.Get<Jgg>("MagicSquare").isFinished);
@@ -89,7 +90,7 @@ public class QuestTests
         Assert.Contains("sound Throw", Play.Run("mouse 0 down", "mouse 0 up"));
         Transform hand = Play.Find("RightHand").transform;
         Assert.Contains(Engine.objects, o => o.name == "Coconut(Clone)" && (o.transform.position - hand.position - hand.forward * 0.5f).magnitude < 0.01f);
-        Play.Run("hit Target1 Coconut", "wait 1");
+        Play.Run("hit Target1 Coconut", "hit Target1 Coconut", "wait 1");
         Assert.Equal(275, Play.Find("Holder1").transform.rotation.eulerAngles.y, 1);
         Play.Run("wait 5.6");
         Assert.Equal(0, Play.Find("Holder1").transform.localRotation.y, 3);
