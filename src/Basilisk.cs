@@ -125,15 +125,15 @@ public class Basilisk : MonoBehaviour
     /// </summary>
     void PlayTimeLine(int index)
     {
-        int[,] timeSingle = new int[,]
+        int[,] timeSegment = new int[,]
         {
             { 0,2 },
             { 3,6 },
             { 7,8 },
             {7,12 }
         };
-        pd.time = timeSingle[index, 0];
-        stopTime = timeSingle[index, 1];
+        pd.time = timeSegment[index, 0];
+        stopTime = timeSegment[index, 1];
         pd.Play();
     }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FrieTrigger2 : MonoBehaviour
 {
-    private bool area;
+    private bool inArea;
     private bool isfire;
     public GameObject fire;
     public WxType wxType;
@@ -13,7 +13,7 @@ public class FrieTrigger2 : MonoBehaviour
     {
         if (other.tag=="Player")
         {
-            area = true;
+            inArea = true;
             Game.ShowMessage("按F键使火点燃");
         }
     }
@@ -22,13 +22,13 @@ public class FrieTrigger2 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            area = false;
+            inArea = false;
         }
     }
 
     private void Update()
     {
-        if (area&&Input.GetKeyDown(KeyCode.F))
+        if (inArea&&Input.GetKeyDown(KeyCode.F))
         {
             isfire = !isfire;
             if (isfire)

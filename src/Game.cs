@@ -9,7 +9,7 @@ public class Game : MonoBehaviour
 {
     public GameObject pauseWin;
     public Text Messagetext;
-    private bool judge;
+    private bool isPaused;
     public FirstPersonController fpc;
     public AudioClip MessageAudio;
     private static Game instance;
@@ -28,10 +28,10 @@ public class Game : MonoBehaviour
         //按下键盘esc键控制暂停菜单的打开和关闭
         if (Input.GetKeyDown(KeyCode.Escape) && !NpcDialogue.isActive)
         {
-            if (judge == true)
+            if (isPaused == true)
             {
                 pauseWin.SetActive(false);
-                judge = false;
+                isPaused = false;
                 fpc.enabled = true;
                 // Leaving pause locks and hides the cursor for mouse look; opening it frees the
                 // cursor for the buttons.
@@ -41,7 +41,7 @@ public class Game : MonoBehaviour
             else
             {
                 pauseWin.SetActive(true);
-                judge = true;
+                isPaused = true;
                 fpc.enabled = false;
                 Cursor.lockState = CursorLockMode.None;
                 Cursor.visible = true;
@@ -53,7 +53,7 @@ public class Game : MonoBehaviour
     public void BtnContinue()
     {
         pauseWin.SetActive(false);
-        judge = false;
+        isPaused = false;
         fpc.enabled = true;
         //游戏画面锁定在中心，不显示鼠标
         Cursor.lockState = CursorLockMode.Locked;

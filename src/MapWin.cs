@@ -5,7 +5,7 @@ public class MapWin : MonoBehaviour
     public GameObject mapWin; //小地图界面|
     public Camera mapCam; //小地图摄像机|
     bool isActive; //激活|
-    public static bool judge; //激活|
+    public static bool isUnlocked; //激活|
     // Use this for initialization
     void Start()
     {
@@ -21,8 +21,8 @@ public class MapWin : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Toggling is ignored until the static judge flag is set elsewhere.
-        if (Input.GetKeyDown(KeyCode.M)&&judge)
+        // Toggling is ignored until the static isUnlocked flag is set elsewhere.
+        if (Input.GetKeyDown(KeyCode.M)&&isUnlocked)
         {
             isActive = !isActive;
             mapWin.SetActive(isActive); //把小地图界面物体激活 |

@@ -30,7 +30,7 @@ public class NPC : MonoBehaviour
 
                     animator.SetBool("Judge", true);
                     NpcDialogue.LoadDialogue(dialogueGroup, new NpcDialogue.DialogueOver(DialogueOver));
-                    MapWin.judge = true;
+                    MapWin.isUnlocked = true;
                     // Removes only this component, so the conversation starts once; the GameObject
                     // and its Animator remain.
                     Destroy(this);

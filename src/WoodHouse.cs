@@ -6,7 +6,7 @@ public class WoodHouse : MonoBehaviour
     public AudioClip closedoorSound;
     Animation anima;
     Vector3 doorPos;
-    bool door;
+    bool isOpen;
 
     // Use this for initialization
     void Start()
@@ -23,7 +23,7 @@ public class WoodHouse : MonoBehaviour
             // Only exactly five unlocks; a count above five would keep the door shut.
             if (Well.well == 5)
             {
-                door = true;
+                isOpen = true;
                 AudioSource.PlayClipAtPoint(opeandoorSound, doorPos);
                 anima.Play("open door");
 
@@ -38,13 +38,13 @@ public class WoodHouse : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // The door flag keeps a rejected visitor from playing the close sound and animation on
+        // The isOpen flag keeps a rejected visitor from playing the close sound and animation on
         // exit.
-        if (other.tag == "Player" && door)
+        if (other.tag == "Player" && isOpen)
         {
             AudioSource.PlayClipAtPoint(closedoorSound, doorPos);
             anima.Play("close door");
-            door = false;
+            isOpen = false;
         }
     }
 }

@@ -24,7 +24,7 @@ public class NpcTests
         Assert.Contains("hide DialogueWin", last);
         Assert.Contains("anim NPC: Judge False", last);
         Assert.True(Play.Get<FirstPersonController>("Player").enabled);
-        Assert.True(MapWin.judge);
+        Assert.True(MapWin.isUnlocked);
     }
 
     [Fact]
@@ -35,7 +35,7 @@ public class NpcTests
         player.position = new Vector3(0, 0, -52);
         player.rotation = Quaternion.Euler(0, 180, 0);
         Assert.DoesNotContain("DialogueWin", Play.Run("wait 0.5"));
-        Assert.False(MapWin.judge);
+        Assert.False(MapWin.isUnlocked);
     }
 
     [Fact]

@@ -21,7 +21,7 @@ public static class Play
     public static void Level()
     {
         Well.well = 0;
-        MapWin.judge = false;
+        MapWin.isUnlocked = false;
         Engine.Out = TextWriter.Null;
         Host.Start();
         Run("click BtnStrat", "wait 0.1");
