@@ -7,10 +7,10 @@ using UnityEngine;
 public class BowArrow : MonoBehaviour
 {
     //Bow弓
-    //1.开关弓
+    //开关弓
     public GameObject shutBow;
     public GameObject openBow;
-    //2.搭箭
+    //搭箭
     public GameObject setArrow;
     //弓箭的音效
     public AudioClip setArrowSound;//搭箭的音效
@@ -36,7 +36,6 @@ public class BowArrow : MonoBehaviour
     void Update()
     {
         if (getBow == false) { return; }
-        //1.
         if (Input.GetKeyDown(KeyCode.B))
         {
             // Toggling always resets to the shut, unloaded bow so no draw state survives hiding
@@ -49,7 +48,7 @@ public class BowArrow : MonoBehaviour
             isSetArrow = false;
         }
 
-        //2.按下右键搭箭
+        //按下右键搭箭
         if (isActive == false) { return; }
 
         if (Input.GetMouseButtonDown(1) && isSetArrow == false)

@@ -13,9 +13,9 @@ public class ThrowKuLou : MonoBehaviour
     public GameObject exploreEffect;
     private void OnCollisionEnter(Collision collision)
     {
-        //爆炸音效1.2
+        //爆炸音效
         AudioSource.PlayClipAtPoint(exploreSound, transform.position);
-        //爆炸特效1.3
+        //爆炸特效
         GameObject explore = Instantiate(exploreEffect
             , transform.position, transform.rotation);
         Destroy(explore, 3);
